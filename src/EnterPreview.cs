@@ -1,0 +1,29 @@
+using UnityEngine;
+using UnityEngine.SceneManagement;
+
+
+/// <summary>
+/// Loads the preview scene after previewTime seconds with no key press, but only in the Start or
+/// Score states.
+/// </summary>
+public class EnterPreview : MonoBehaviour {
+    private GameManager gm;
+    private float timeTilPreview;
+    public float previewTime = 60;
+    void Start() {
+        gm = FindObjectOfType<GameManager>();
+        timeTilPreview = Time.time + previewTime;
+    }
+
+    void Update() {
+        if (Input.anyKeyDown) {
+            // Any key press restarts the idle countdown.
+            timeTilPreview = Time.time + previewTime;
+        }
+        if (Time.time > timeTilPreview) {
+            if (gm.getCurrentState() == GameState.Score || gm.getCurrentState() == GameState.Start) {
+                SceneManager.LoadSceneAsync(1);
+            }
+        }
+    }
+}
