@@ -16,13 +16,14 @@ public class EnterPreview : MonoBehaviour {
     }
 
     void Update() {
-        if (Input.anyKeyDown) {
-            // Any key press restarts the idle countdown.
+        if (Input.anyKeyDown || !(gm.getCurrentState() == GameState.Score || gm.getCurrentState() == GameState.Start)) {
+            // Any key press, and any moment of a round, restarts the idle countdown.
             timeTilPreview = Time.time + previewTime;
         }
         if (Time.time > timeTilPreview) {
             if (gm.getCurrentState() == GameState.Score || gm.getCurrentState() == GameState.Start) {
                 SceneManager.LoadSceneAsync(1);
+                timeTilPreview = Time.time + previewTime; // one load, not one each frame until it ends
             }
         }
     }

@@ -51,18 +51,16 @@ public class GameManager : MonoBehaviour
         {
             StartGame();
         }
+
+        // escape quits the game
+        if (Input.GetKeyDown(KeyCode.Escape))
+        {
+            Application.Quit();
+        }
     }
 
     void FixedUpdate()
     {
-        // escape quits the game
-        if (Input.GetKeyDown(KeyCode.Escape))
-        {
-            // This key check is in FixedUpdate, so it can miss presses or repeat them depending on
-            // how physics steps line up with frames.
-            Application.Quit();
-        }
-        
         if (currentState == GameState.Ongoing)
         {
             // The round ends when time runs out or when every player has fallen into the net.
