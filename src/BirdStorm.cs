@@ -25,7 +25,7 @@ public class BirdStorm : Powerup
         pr = GetComponent<ParticleSystem>();
     }
 
-    protected override void アクティベート()
+    protected override void activate()
     {
         // -1 marks "not yet started", so the end time is fixed on the first activation.
         if (endTime == -1) endTime = Time.time + duration;

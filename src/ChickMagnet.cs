@@ -18,7 +18,7 @@ public class ChickMagnet : Powerup
         gm = FindObjectOfType<GameManager>();
     }
 
-    protected override void アクティベート()
+    protected override void activate()
     {
         // -1 marks "not yet started", so the timer starts at the first activation.
         if(endtime == -1) endtime = Time.time + duration;

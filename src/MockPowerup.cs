@@ -5,7 +5,7 @@ using UnityEngine;
 /// </summary>
 public class MockPowerup : Powerup
 {
-    protected override void アクティベート()
+    protected override void activate()
     {
         Debug.Log("Mock Powerup was Activated!");
     }

@@ -1,7 +1,7 @@
 using UnityEngine;
 
 /// <summary>
-/// Runs preActivate every frame until delay seconds after Start, then calls アクティベート every frame.
+/// Runs preActivate every frame until delay seconds after Start, then calls activate every frame.
 /// </summary>
 public abstract class Powerup : MonoBehaviour
 {
@@ -22,7 +22,7 @@ public abstract class Powerup : MonoBehaviour
     {
         if (Time.time >= activateTime)
         {
-            アクティベート();
+            activate();
         }
         else
         {
@@ -30,7 +30,7 @@ public abstract class Powerup : MonoBehaviour
         }
     }
 
-    protected abstract void アクティベート();
+    protected abstract void activate();
 
     protected abstract void preActivate();
 }
