@@ -36,8 +36,8 @@ public class CameraController : MonoBehaviour
             int numScanned = 0;
             // The array sizes match the playing count, so numScanned never goes past them while
             // playing flags stay unchanged during this loop.
-            float[] vertex = new float[gm.getNumberPlaying()];
-            float[] horiz = new float[gm.getNumberPlaying()];
+            float[] xPositions = new float[gm.getNumberPlaying()];
+            float[] yPositions = new float[gm.getNumberPlaying()];
 
 
             // center is calculated by taking average of all players
@@ -45,9 +45,8 @@ public class CameraController : MonoBehaviour
             {
                 if (player.playing)
                 {
-                    // Despite their names, vertex holds X values and horiz holds Y values.
-                    vertex[numScanned] = player.transform.position.x;
-                    horiz[numScanned] = player.transform.position.y;
+                    xPositions[numScanned] = player.transform.position.x;
+                    yPositions[numScanned] = player.transform.position.y;
                     center += player.transform.position;
                     numScanned++;
                 }
@@ -60,10 +59,10 @@ public class CameraController : MonoBehaviour
 
             float[] x = new float[2];
             float[] y = new float[2];
-            x[0] = Mathf.Min(vertex);
-            x[1] = Mathf.Max(vertex);
-            y[0] = Mathf.Min(horiz);
-            y[1] = Mathf.Max(horiz);
+            x[0] = Mathf.Min(xPositions);
+            x[1] = Mathf.Max(xPositions);
+            y[0] = Mathf.Min(yPositions);
+            y[1] = Mathf.Max(yPositions);
             // The size uses the larger of the width and height spans. Example: a 20-unit span
             // gives 10 plus camBuffer, but never less than defaultSize.
             float rawSize = Mathf.Max(x[1] - x[0], y[1] - y[0]);
