@@ -66,9 +66,7 @@ public class BirdStorm : Powerup
 
         Vector3 pos;
 
-        Vector3 initPos = transform.position;
-
-        pos = new Vector3(Random.Range(initPos.x + minWidth, transform.position.x + maxWidth), transform.position.y);
+        pos = new Vector3(Random.Range(transform.position.x + minWidth, transform.position.x + maxWidth), transform.position.y);
 
         GameObject Duck = Instantiate(nullBird, pos, Quaternion.Euler(0, 0, 90));
         Rigidbody2D body = Duck.GetComponent<Rigidbody2D>();

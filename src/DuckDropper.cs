@@ -55,11 +55,9 @@ public class DuckDropper : MonoBehaviour
 
         Vector3 pos;
 
-        Vector3 initPos = transform.position;
-
         // The X position is random between minWidth and maxWidth relative to the dropper; Y is the
         // dropper's own height.
-        pos = new Vector3(Random.Range(initPos.x + minWidth, transform.position.x + maxWidth), transform.position.y);
+        pos = new Vector3(Random.Range(transform.position.x + minWidth, transform.position.x + maxWidth), transform.position.y);
 
         GameObject Duck = Instantiate(duck, pos, Quaternion.Euler(0, 0, 90));
         Duck.GetComponent<SpriteRenderer>().color = player.personalColor;

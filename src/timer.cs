@@ -38,7 +38,7 @@ public class timer : MonoBehaviour
         int time = Mathf.CeilToInt(timef);
         // Example: 75 seconds becomes "1:15", and 65 becomes "1:05" because the seconds are
         // zero-padded.
-        string str = ("" + (int)(time / 60) + ":" + (time % 60 >= 10 ? "" : "0") + (time % 60));
+        string str = ("" + (time / 60) + ":" + (time % 60 >= 10 ? "" : "0") + (time % 60));
         return str;
     }
 }
