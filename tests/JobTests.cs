@@ -1,4 +1,4 @@
-// One test a job of shared/JOBS.md, each on the example's game scene, driven frame by frame.
+// One test for each thing the game does, each on the example's game scene, driven frame by frame.
 using System.IO;
 using System.Linq;
 using UnityEngine;
@@ -56,7 +56,7 @@ public class JobTests
     }
 
     [Fact]
-    public void J1_StartScreenNamesTheKeysAndShowsTheLogo()
+    public void StartScreenNamesTheKeysAndShowsTheLogo()
     {
         Image logo = Object.FindObjectOfType<Spinner>().GetComponent<Image>();
         Assert.Equal("Press \"A\", \"F\", \"J\", or \"L\" to join.\nPress Space to begin", Shown<StartText>());
@@ -68,7 +68,7 @@ public class JobTests
     }
 
     [Fact]
-    public void J2_KeyJoinsAndAltKeyLeaves()
+    public void KeyJoinsAndAltKeyLeaves()
     {
         SpriteRenderer redCannon = gm.ballCannons[0].GetComponentInChildren<SpriteRenderer>();
         Color grey = new Color(100f / 255, 100f / 255, 100f / 255);
@@ -84,7 +84,7 @@ public class JobTests
     }
 
     [Fact]
-    public void J3_StartKeyFiresTheJoinedPlayersButNeedsOne()
+    public void StartKeyFiresTheJoinedPlayersButNeedsOne()
     {
         Engine.Frame(frame, KeyCode.Space);
         Assert.Equal(GameState.Start, gm.getCurrentState());
@@ -101,7 +101,7 @@ public class JobTests
     }
 
     [Fact]
-    public void J4_PlayingPlayersFlapAndOthersCannotJoinMidRound()
+    public void PlayingPlayersFlapAndOthersCannotJoinMidRound()
     {
         Round(KeyCode.A);
         Run(0.5f);
@@ -111,7 +111,7 @@ public class JobTests
     }
 
     [Fact]
-    public void J5_SpawnersSendBirdsAcrossDuringTheRoundOnly()
+    public void SpawnersSendBirdsAcrossDuringTheRoundOnly()
     {
         foreach (DuckSpawner spawner in spawners) spawner.spawnRate = 1000;
         Run(0.5f);
@@ -149,7 +149,7 @@ public class JobTests
     }
 
     [Fact]
-    public void J6_CatchingABirdScoresOnce()
+    public void CatchingABirdScoresOnce()
     {
         Round(KeyCode.A);
         Hold(0);
@@ -169,7 +169,7 @@ public class JobTests
     }
 
     [Fact]
-    public void J7_TimerShowsTheSecondsAndAlertsFireOnce()
+    public void TimerShowsTheSecondsAndAlertsFireOnce()
     {
         Animator alert = Object.FindObjectOfType<AlertText>().GetComponent<Animator>();
         gm.time = 75;
@@ -187,7 +187,7 @@ public class JobTests
     }
 
     [Fact]
-    public void J8_NetsRemoveBirdsAndDropPlayers()
+    public void NetsRemoveBirdsAndDropPlayers()
     {
         Round(KeyCode.A, KeyCode.F);
         Hold(1);
@@ -203,7 +203,7 @@ public class JobTests
     }
 
     [Fact]
-    public void J9_RoundEndsWhenAllAreOutAndNamesTheFirstTopScorer()
+    public void RoundEndsWhenAllAreOutAndNamesTheFirstTopScorer()
     {
         Round(KeyCode.F, KeyCode.J);
         Touch(spawners[0].duck, 1);
@@ -215,7 +215,7 @@ public class JobTests
     }
 
     [Fact]
-    public void J10_CameraReturnsFollowsAndPansToTheScoreboard()
+    public void CameraReturnsFollowsAndPansToTheScoreboard()
     {
         Transform view = Object.FindObjectOfType<CameraController>().transform;
         Vector3 home = view.position;
@@ -232,7 +232,7 @@ public class JobTests
     }
 
     [Fact]
-    public void J11_DroppersTallyTheScoreUpToTheirMost()
+    public void DroppersTallyTheScoreUpToTheirMost()
     {
         DuckDropper red = Object.FindObjectOfType<DuckDropper>();
         red.maxToDrop = 2;
@@ -248,7 +248,7 @@ public class JobTests
     }
 
     [Fact]
-    public void J12_ReturnRestartsOnlyAfterTheRound()
+    public void ReturnRestartsOnlyAfterTheRound()
     {
         Engine.Frame(frame, KeyCode.Return);
         Engine.Frame(frame);
@@ -261,7 +261,7 @@ public class JobTests
     }
 
     [Fact]
-    public void J13_PowerBirdGivesItsPowerupUnlessOneIsHeld()
+    public void PowerBirdGivesItsPowerupUnlessOneIsHeld()
     {
         Round(KeyCode.A);
         Hold(0);
@@ -277,7 +277,7 @@ public class JobTests
     }
 
     [Fact]
-    public void J14_BirdStormDropsBirdsForItsDurationThenGoes()
+    public void BirdStormDropsBirdsForItsDurationThenGoes()
     {
         Round(KeyCode.A);
         Hold(0);
@@ -297,7 +297,7 @@ public class JobTests
     }
 
     [Fact]
-    public void J15_ChickMagnetPullsBirdsAndTintsItsHolderForItsDuration()
+    public void ChickMagnetPullsBirdsAndTintsItsHolderForItsDuration()
     {
         Round(KeyCode.A);
         Hold(0);
@@ -318,7 +318,7 @@ public class JobTests
     }
 
     [Fact]
-    public void J16_MockPowerupLogsOnceActive()
+    public void MockPowerupLogsOnceActive()
     {
         MockPowerup mock = new GameObject("Mock powerup").AddComponent<MockPowerup>();
         mock.delay = 0.5f;
@@ -334,7 +334,7 @@ public class JobTests
     }
 
     [Fact]
-    public void J17_IdleLoadsThePreviewAndAnyKeyLeavesIt()
+    public void IdleLoadsThePreviewAndAnyKeyLeavesIt()
     {
         Run(50);
         Engine.Frame(frame, KeyCode.None);
@@ -348,7 +348,7 @@ public class JobTests
     }
 
     [Fact]
-    public void J18_EscapeQuits()
+    public void EscapeQuits()
     {
         Assert.False(Engine.quit);
         Engine.Frame(frame, KeyCode.Escape);
@@ -356,7 +356,7 @@ public class JobTests
     }
 
     [Fact]
-    public void J19_SpinnerTurnsAtItsRpm()
+    public void SpinnerTurnsAtItsRpm()
     {
         Spinner spinner = Object.FindObjectOfType<Spinner>();
         float before = spinner.transform.rotation.eulerAngles.z;
